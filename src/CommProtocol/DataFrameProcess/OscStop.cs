@@ -1,0 +1,36 @@
+using System;
+using System.Linq;
+using VariableFrequencyDrive.Utility;
+using System.IO;
+
+namespace VariableFrequencyDrive.CommProtocol.DataFrameProcess
+{
+    class OscStop : IDataFrame
+    {
+        public byte[] Request_Buffer(UInt16 address, object value)
+        {
+            // The frame is 8 bytes: the start byte, command 0x34, four zero bytes, then a CRC over
+            // the first six bytes, high byte first.
+            MemoryStream ms = new MemoryStream(8);
+            ms.WriteByte(0xa5);
+            ms.WriteByte(0x34);
+            ms.Write(new byte[4], 0, 4);
+
+            byte crcHigh, crcLow;
+            DataAlgorithm.CalcCrc(ms.ToArray(), 6, out crcHigh, out crcLow);
+            ms.WriteByte(crcHigh);
+            ms.WriteByte(crcLow);
+            byte[] data = ms.ToArray();
+            ms.Close();
+
+            return data;
+        }
+
+        public ErrorCode Response_Buffer(byte[] buf, out ushort[] result)
+        {
+            result = new ushort[] { };
+            ErrorCode ec = SerialComm.CheckData(buf, 0x34);
+            return ec;
+        }
+    }
+}
