@@ -17,29 +17,34 @@ namespace VariableFrequencyDrive.Utility
         public delegate void Action();
 
         /// <summary>
+        /// 程序所在目录
+        /// </summary>
+        private static readonly string StartDir = Path.GetDirectoryName(typeof(Util).Assembly.Location);
+
+        /// <summary>
         /// 版本说明文件
         /// </summary>
-        public static string Readme => Path.Combine(Application.StartupPath, "Readme.txt");
+        public static string Readme => Path.Combine(StartDir, "Readme.txt");
         /// <summary>
         /// 参数表文件
         /// </summary>
-        public static string ParamsPath => Path.Combine(Application.StartupPath, "config", "VFDParams.xml");
+        public static string ParamsPath => Path.Combine(StartDir, "config", "VFDParams.xml");
         /// <summary>
         /// 产品型号表文件
         /// </summary>
-        public static string ModelInfo => Path.Combine(Application.StartupPath, "config", "ModelInfo.xml");
+        public static string ModelInfo => Path.Combine(StartDir, "config", "ModelInfo.xml");
         /// <summary>
         /// 扩展卡固件升级程序
         /// </summary>
-        public static string SoftUpdate => Path.Combine(Application.StartupPath, "SoftUpdate.exe");
+        public static string SoftUpdate => Path.Combine(StartDir, "SoftUpdate.exe");
         /// <summary>
         /// 变频器使用说明
         /// </summary>
-        public static string VFDHelpFile => Path.Combine(Application.StartupPath, "Help", "VFDHelp.pdf");
+        public static string VFDHelpFile => Path.Combine(StartDir, "Help", "VFDHelp.pdf");
         /// <summary>
         /// 软件使用手册
         /// </summary>
-        public static string SoftHelp => Path.Combine(Application.StartupPath, "Help", "SoftHelp.pdf");
+        public static string SoftHelp => Path.Combine(StartDir, "Help", "SoftHelp.pdf");
 
         public static void ShowInfoMsg(string msg)
         {

@@ -1,0 +1,15 @@
+#!/usr/bin/env bash
+# Builds the program, starts the drive stand-in and runs the program under Mono (on Xvfb when
+# there is no display). Arguments go to the program: the first one is a project file to open.
+set -eu
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build src -nologo -v q
+if [ -z "${DISPLAY:-}" ]; then
+  Xvfb :98 -screen 0 1280x800x24 >/dev/null 2>&1 &
+  xvfb=$!
+  export DISPLAY=:98
+fi
+stubs/drive.sh start
+trap 'stubs/drive.sh stop; [ -n "${xvfb:-}" ] && kill $xvfb 2>/dev/null; true' EXIT
+LD_PRELOAD="$PWD/stubs/bin/libptyshim.so" mono src/bin/Debug/net48/VariableFrequencyDrive.exe "$@"
