@@ -267,8 +267,8 @@ namespace VariableFrequencyDrive.CommProtocol
                 while (true)
                 {
                     // Mono's SerialPort never raises DataReceived, so the waiting bytes are moved
-                    // into the queue here.
-                    _sp_DataReceived(null, null);
+                    // into the queue here (its Read of 0 bytes would block).
+                    if (_serialPort.BytesToRead > 0) _sp_DataReceived(null, null);
                     // Takes only what is still missing, so bytes past count stay queued.
                     if (_bufQueue.Count > 0 && ziseof < count)
                     {
@@ -316,8 +316,8 @@ namespace VariableFrequencyDrive.CommProtocol
                 lock (Locker)
                 {
                     // Mono's SerialPort never raises DataReceived, so the waiting bytes are moved
-                    // into the queue here.
-                    _sp_DataReceived(null, null);
+                    // into the queue here (its Read of 0 bytes would block).
+                    if (_serialPort.BytesToRead > 0) _sp_DataReceived(null, null);
                     // Stops once 68 or fewer bytes remain, so a last complete frame with nothing
                     // after it stays queued for a later call.
                     while (_bufQueue.Count > 68)

@@ -37,7 +37,7 @@ namespace VariableFrequencyDrive.Communication
             string selected = cmbPort.Text;
             cmbPort.Items.Clear();
             cmbPort.Items.AddRange(SerialPort.GetPortNames());
-            cmbPort.Text = cmbPort.Items.Contains(selected) || cmbPort.Items.Count == 0 ? selected : cmbPort.Items[0].ToString();
+            cmbPort.Text = string.IsNullOrEmpty(selected) && cmbPort.Items.Count > 0 ? cmbPort.Items[0].ToString() : selected;
         }
 
         private void btnOK_Click(object sender, EventArgs e)

@@ -107,20 +107,11 @@ namespace VariableFrequencyDrive.Utility
             byte[] xml;
             try
             {
-                byte[] data = File.ReadAllBytes(path);
-                if (data.Length < SaltSize) throw new CryptographicException();
-                byte[] salt = new byte[SaltSize];
-                Array.Copy(data, salt, SaltSize);
-                using (var aes = CreateAes(password, salt))
-                using (var decryptor = aes.CreateDecryptor())
+                if (!Decrypt(path, password, out xml))
                 {
-                    xml = decryptor.TransformFinalBlock(data, SaltSize, data.Length - SaltSize);
+                    Util.ShowErrMsg(Lang.Tr("密码错误，无法打开文件"));
+                    return false;
                 }
-            }
-            catch (CryptographicException)
-            {
-                Util.ShowErrMsg(Lang.Tr("密码错误，无法打开文件"));
-                return false;
             }
             catch (Exception ex)
             {
@@ -139,6 +130,31 @@ namespace VariableFrequencyDrive.Utility
                 obj = null;
             }
             return true;
+        }
+
+        /// <summary>
+        /// 解密文件内容，密码错误时返回false
+        /// </summary>
+        internal static bool Decrypt(string path, string password, out byte[] xml)
+        {
+            xml = null;
+            byte[] data = File.ReadAllBytes(path);
+            if (data.Length < SaltSize) return false;
+            byte[] salt = new byte[SaltSize];
+            Array.Copy(data, salt, SaltSize);
+            try
+            {
+                using (var aes = CreateAes(password, salt))
+                using (var decryptor = aes.CreateDecryptor())
+                {
+                    xml = decryptor.TransformFinalBlock(data, SaltSize, data.Length - SaltSize);
+                }
+                return true;
+            }
+            catch (CryptographicException)
+            {
+                return false;
+            }
         }
 
         private static Aes CreateAes(string password, byte[] salt)
