@@ -66,7 +66,9 @@ namespace VariableFrequencyDrive.Utility
         /// </summary>
         public static bool PrevInstance(string path)
         {
-            return Process.GetProcessesByName(Path.GetFileNameWithoutExtension(path)).Length > 0;
+            // Under Mono a managed program runs as "mono-sgen" with its path in the command line.
+            return Process.GetProcessesByName(Path.GetFileNameWithoutExtension(path)).Length > 0
+                || Array.Exists(Process.GetProcessesByName("mono-sgen"), p => File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(path));
         }
 
         /// <summary>
