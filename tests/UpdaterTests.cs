@@ -13,9 +13,10 @@ namespace VariableFrequencyDrive.Tests
             // The build puts the updater stand-in beside the program's assembly, where Util.SoftUpdate looks.
             var process = Process.Start(Util.SoftUpdate, "SetTool VFDEtherCAT");
             Thread.Sleep(1000);
-            Assert.True(Util.PrevInstance(Util.SoftUpdate));
+            bool running = Util.PrevInstance(Util.SoftUpdate);
             process.Kill();
             process.WaitForExit();
+            Assert.True(running);
             Assert.False(Util.PrevInstance(Util.SoftUpdate));
         }
     }
