@@ -20,6 +20,23 @@ namespace WeifenLuo.WinFormsUI.Docking
                     property.SetValue(Extender, property.GetValue(defaultTheme.Extender));
                 }
             }
+            Extender.AutoHideStripFactory = new BackStripFactory { Factory = Extender.AutoHideStripFactory };
+        }
+
+        /// <summary>
+        /// The auto-hide strip is as large as the panel and cut down to its edges by a Region, which
+        /// Mono ignores: it would hide the windows docked at the sides, so it is kept behind them.
+        /// </summary>
+        private class BackStripFactory : DockPanelExtender.IAutoHideStripFactory
+        {
+            public DockPanelExtender.IAutoHideStripFactory Factory;
+
+            public AutoHideStripBase CreateAutoHideStrip(DockPanel panel)
+            {
+                var strip = Factory.CreateAutoHideStrip(panel);
+                panel.ControlAdded += (s, e) => strip.SendToBack();
+                return strip;
+            }
         }
     }
 }
