@@ -124,6 +124,7 @@ namespace VariableFrequencyDrive.ParameterConfiguration
             dgvParams.RowHeadersVisible = false;
             dgvParams.CurrentCellDirtyStateChanged += dgvParams_CurrentCellDirtyStateChanged;
             dgvParams.CellValueChanged += dgvParams_CellValueChanged;
+            dgvParams.EditingControlShowing += dgvParams_EditingControlShowing;
             // 
             // colUser
             // 

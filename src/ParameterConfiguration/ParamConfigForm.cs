@@ -105,9 +105,11 @@ namespace VariableFrequencyDrive.ParameterConfiguration
                     row.CreateCells(dgvParams, i.IsUser, p.SerialNum, p.Name, null, Util.GetValue(p, d.Value), p.Unit,
                         Util.GetValue(p, p.Min), Util.GetValue(p, p.Max), Util.GetValue(p, p.DefaultVal), p.Description);
                     var readOnly = p.ReadOnly || p.IsFixed;
-                    if (!readOnly && p.ComboBoxItems.Exists(c => c.Text == ValueText(p)))
+                    // 只写参数可选空白项，即不写入
+                    if (!readOnly && p.ComboBoxItems.Exists(c => p.WriteOnly || c.Text == ValueText(p)))
                     {
                         var cell = new DataGridViewComboBoxCell { FlatStyle = FlatStyle.Flat };
+                        if (p.WriteOnly) cell.Items.Add("");
                         cell.Items.AddRange(p.ComboBoxItems.Select(c => (object)c.Text).ToArray());
                         row.Cells.RemoveAt(colValue.Index);
                         row.Cells.Insert(colValue.Index, cell);
@@ -154,11 +156,26 @@ namespace VariableFrequencyDrive.ParameterConfiguration
 
         private void dgvParams_CurrentCellDirtyStateChanged(object sender, EventArgs e)
         {
-            // 勾选和下拉选择立即提交
-            if (dgvParams.IsCurrentCellDirty && !(dgvParams.CurrentCell is DataGridViewTextBoxCell))
+            // 勾选立即提交
+            if (dgvParams.IsCurrentCellDirty && dgvParams.CurrentCell is DataGridViewCheckBoxCell)
             {
                 dgvParams.CommitEdit(DataGridViewDataErrorContexts.Commit);
             }
+        }
+
+        private void dgvParams_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            // 下拉选择后立即结束编辑
+            if (e.Control is ComboBox comboBox)
+            {
+                comboBox.SelectionChangeCommitted -= ComboBox_SelectionChangeCommitted;
+                comboBox.SelectionChangeCommitted += ComboBox_SelectionChangeCommitted;
+            }
+        }
+
+        private void ComboBox_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            dgvParams.EndEdit();
         }
 
         private void dgvParams_CellValueChanged(object sender, DataGridViewCellEventArgs e)
