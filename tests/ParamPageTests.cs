@@ -1,0 +1,155 @@
+using System;
+using System.IO;
+using System.IO.Ports;
+using System.Reflection;
+using VariableFrequencyDrive.CommProtocol;
+using VariableFrequencyDrive.Definition;
+using VariableFrequencyDrive.Definition.File;
+using VariableFrequencyDrive.ParameterConfiguration;
+using VariableFrequencyDrive.Utility;
+using Xunit;
+
+namespace VariableFrequencyDrive.Tests
+{
+    public class ParamPageTests
+    {
+        /// <summary>
+        /// 新建工程并设为当前工程（离线）；缺省为替身驱动器的型号
+        /// </summary>
+        private static DriverProject NewProject(string model = "VH5-40P7", string softVer = "3720")
+        {
+            Program.Init();
+            Project.SerialPortState = false;
+            return Project.Driver = ProductSeriesForm.NewProject(model, softVer);
+        }
+
+        /// <summary>
+        /// 打开替身驱动器的串口执行，之后关闭
+        /// </summary>
+        private static void Online(Action action)
+        {
+            var port = Environment.GetEnvironmentVariable("VFD_PORT") ?? "/dev/ttyUSB9";
+            SerialComm.Init(new SerialPort(port, 19200, Parity.None, 8, StopBits.One), 500, 3);
+            try { action(); }
+            finally { SerialComm.Close(); }
+        }
+
+        private static int DriveValue(string serialNum)
+        {
+            SerialComm.ReadWords(FunctionCode.ReadParaVal, Project.Driver.ParameterList.GetModbusAddr(serialNum), 0, out var value);
+            return value;
+        }
+
+        private static int Value(string serialNum) => Project.Driver.InterfaceValueList.Find(v => v.SerialNum == serialNum).Value;
+
+        [Fact]
+        public void NewProjectHoldsTheTableOfItsModelAndVersion()
+        {
+            var vh5 = NewProject("VH5-40P7", "3710");
+            Assert.True(vh5.ParameterList.IsExistParam("P1-00"));
+            Assert.False(vh5.ParameterList.IsExistParam("P1-02"));
+            var vh6 = NewProject("VH6-20P7", "3720");
+            Assert.False(vh6.ParameterList.IsExistParam("P1-00"));
+            Assert.True(vh6.ParameterList.IsExistParam("P1-02"));
+            Assert.Equal(5000, Value("P0-01"));
+            Assert.Empty(vh6.ModifyValuesList);
+        }
+
+        [Fact]
+        public void EditedValuesAreMarkedThenWritten()
+        {
+            var p = NewProject();
+            Assert.True(p.EditDriverParamValue("P0-01", "4000", out _));
+            Assert.True(p.EditDriverParamValue("P0-05", "abcd", out _));
+            Assert.True(p.EditDriverParamValue("P0-04", "-50", out _));
+            Assert.True(p.EditDriverParamValue("P0-00", "2", out _));
+            Assert.False(p.EditDriverParamValue("P0-03", "99999", out var errMsg));
+            Assert.Equal("设置值超出范围！！！", errMsg);
+            Assert.True(p.IsModify("P0-05"));
+            Assert.False(p.IsModify("P0-03"));
+            Online(() =>
+            {
+                Assert.Equal("", ParamConfigForm.WriteParams());
+                Assert.Equal(new[] { 4000, 0xABCD, 0xFFCE, 2 }, new[] { DriveValue("P0-01"), DriveValue("P0-05"), DriveValue("P0-04"), DriveValue("P0-00") });
+            });
+            Assert.Empty(p.ModifyValuesList);
+        }
+
+        [Fact]
+        public void ReadBringsBackTheDriveValues()
+        {
+            var p = NewProject();
+            p.EditDriverParamValue("P0-02", "200", out _);
+            var refreshed = false;
+            EventHandler onRefresh = (sender, e) => refreshed = true;
+            NotifyManager.ReadWriteRefresh.Refresh += onRefresh;
+            _ = MainForm.Instance; // 主窗口响应读取通知
+            Online(() =>
+            {
+                SerialComm.WriteWord(FunctionCode.WriteParaVal, 2, (ushort)1234);
+                Assert.Equal(ErrorCode.Success, NotifyManager.MainForm.OnReadParams(out _));
+            });
+            NotifyManager.ReadWriteRefresh.Refresh -= onRefresh;
+            Assert.True(refreshed);
+            Assert.Equal(1234, Value("P0-02"));
+            Assert.False(p.IsModify("P0-02"));
+        }
+
+        [Fact]
+        public void SavedFilesOpenWithTheirModelAndValues()
+        {
+            var p = NewProject();
+            p.Update(new DriverVal("P0-01", 4000, false), true);
+            var openPro = typeof(MainForm).GetMethod("OpenFilePro", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (var (name, password) in new[] { ("t.vfdp", ""), ("t.vfdpe", "pw"), ("t.vfdprp", ""), ("t.vfdproe", "pw") })
+            {
+                var path = Path.Combine(Path.GetTempPath(), name);
+                var isPro = name.Contains("pro");
+                FileSaveOpen.SaveToFile(isPro ? new EngineeringData { ModelInfo = p.ModelInfo, DriverVals = p.DriverValueList, Oscilloscope = p.OscInfo }
+                    : (object)new SaveDriverParams { ModelInfo = p.ModelInfo, DriverVals = p.DriverValueList }, path, password);
+                NewProject("VH6-20P7");
+                if (isPro) openPro.Invoke(MainForm.Instance, new object[] { path, password });
+                else MainForm.Instance.OpenFileP(path, password);
+                Assert.Equal("VH5-40P7", Project.Driver.ModelInfo.DriverType);
+                Assert.Equal(4000, Value("P0-01"));
+            }
+        }
+
+        [Fact]
+        public void AFailedWriteIsReportedAndStaysMarked()
+        {
+            var p = NewProject();
+            p.EditDriverParamValue("P0-08", "7", out _);
+            p.EditDriverParamValue("P0-02", "300", out _);
+            Online(() =>
+            {
+                Assert.Equal("P0-08：" + Lang.Tr(ErrorCode.ReadOnly) + "\r\n", ParamConfigForm.WriteParams());
+                Assert.Equal(300, DriveValue("P0-02"));
+            });
+            Assert.True(p.IsModify("P0-08"));
+            Assert.False(p.IsModify("P0-02"));
+        }
+
+        [Fact]
+        public void UpdateKeepsTheMarkUntilTheDriveHoldsTheValue()
+        {
+            var p = NewProject();
+            p.EditDriverParamValue("P0-01", "4000", out _);
+            p.Update(new DriverVal("P0-01", 3000, false), false);
+            Assert.True(p.IsModify("P0-01"));
+            p.Update(new DriverVal("P0-01", 4000, false), false);
+            Assert.Empty(p.ModifyValuesList);
+        }
+
+        [Fact]
+        public void AWriteOnlyValueIsWrittenThenCleared()
+        {
+            var p = NewProject();
+            p.EditDriverParamValue("P0-09", "1", out _);
+            Assert.True(p.IsModify("P0-09"));
+            Online(() => Assert.Equal("", ParamConfigForm.WriteParams()));
+            Assert.Empty(p.WriteOnlyValuesList);
+            Assert.False(p.IsModify("P0-09"));
+        }
+    }
+}
