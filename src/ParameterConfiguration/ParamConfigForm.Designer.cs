@@ -201,6 +201,7 @@ namespace VariableFrequencyDrive.ParameterConfiguration
             Controls.Add(toolStrip1);
             Name = "ParamConfigForm";
             Text = "参数配置";
+            Load += ParamConfigForm_Load;
             toolStrip1.ResumeLayout(false);
             toolStrip1.PerformLayout();
             splitContainer1.Panel1.ResumeLayout(false);

@@ -144,9 +144,14 @@ namespace VariableFrequencyDrive.ParameterConfiguration
             cell.Style.ForeColor = cell.Style.SelectionForeColor = Project.Driver.IsModify(serialNum) ? Color.Red : Color.Empty;
         }
 
-        private void tscmbShowMode_SelectedIndexChanged(object sender, EventArgs e)
+        private void ParamConfigForm_Load(object sender, EventArgs e)
         {
             FillGroups();
+        }
+
+        private void tscmbShowMode_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (Created) FillGroups();
         }
 
         private void tvGroups_AfterSelect(object sender, TreeViewEventArgs e)
