@@ -5,6 +5,7 @@ set -eu
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build src -nologo -v q
+dotnet build stubs/SoftUpdate -nologo -v q -o src/bin/Debug/net48
 if [ -z "${DISPLAY:-}" ]; then
   Xvfb :98 -screen 0 1280x800x24 >/dev/null 2>&1 &
   xvfb=$!

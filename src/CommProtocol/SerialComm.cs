@@ -573,7 +573,7 @@ namespace VariableFrequencyDrive.CommProtocol
                 }
                 else
                 {
-                    DriverVal val = new DriverVal { SerialNum = item.SerialNum, Value = item.WriteOnly ? item.DefaultVal : tempVal };
+                    DriverVal val = new DriverVal { SerialNum = item.SerialNum, Value = item.WriteOnly ? item.DefaultVal : item.IsUnsigned ? tempVal : (short)tempVal };
                     vals.Add(val);
                 }
 
