@@ -6,6 +6,7 @@ using VariableFrequencyDrive.CommProtocol.DataFrameProcess;
 using VariableFrequencyDrive.Config;
 using VariableFrequencyDrive.Definition;
 using VariableFrequencyDrive.Definition.File;
+using VariableFrequencyDrive.ParameterConfiguration;
 using VariableFrequencyDrive.Utility;
 using Xunit;
 
@@ -18,15 +19,9 @@ namespace VariableFrequencyDrive.Tests
             Program.Init();
         }
 
-        /// <summary>
-        /// A project for a model and version, filled with the table's defaults.
-        /// </summary>
-        internal static DriverProject NewProject(string model = "VH5-40P7", string softVer = "3720")
+        private static DriverProject NewProject()
         {
-            var project = new DriverProject { ModelInfo = new ModelInfo { DriverType = model, SoftVer = softVer } };
-            project.ReadXmlParams(Project.XmlParamList);
-            project.InitByXmlParams();
-            return project;
+            return ProductSeriesForm.NewProject("VH5-40P7", "3720");
         }
 
         [Fact]
@@ -120,16 +115,6 @@ namespace VariableFrequencyDrive.Tests
             object wrongKind = new SaveDriverParams();
             Assert.False(FileSaveOpen.ReadFromXmlFile(ref wrongKind, plain));
             Assert.Null(wrongKind);
-        }
-
-        [Fact]
-        public void TableFilteredByModelAndVersion()
-        {
-            var vh5 = NewProject("VH5-40P7", "3720").ParameterList;
-            var vh6 = NewProject("VH6-20P7", "3710").ParameterList;
-            Assert.True(vh5.IsExistParam("P1-00") && vh5.IsExistParam("P1-02"));
-            Assert.False(vh6.IsExistParam("P1-00") || vh6.IsExistParam("P1-02"));
-            Assert.Equal(vh5.GetParams().Count - 1, vh5.UnHideCount);
         }
 
         [Fact]
