@@ -1,5 +1,4 @@
 using System;
-using System.IO.Ports;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -16,8 +15,7 @@ namespace VariableFrequencyDrive.Tests
     {
         public MonitorTests()
         {
-            Program.Init();
-            SerialComm.Init(new SerialPort(Environment.GetEnvironmentVariable("VFD_PORT") ?? "/dev/ttyUSB9", 19200, Parity.None, 8, StopBits.One), 500, 3);
+            ConnectionTests.Connect();
             Assert.True(DriverInfo.ReadModelInfo(out _));
             Project.Driver = new DriverProject();
             Project.Driver.ModelInfo = DriverInfo.ModelInfo;

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.IO.Ports;
 using System.Reflection;
 using VariableFrequencyDrive.CommProtocol;
 using VariableFrequencyDrive.Definition;
@@ -28,8 +27,7 @@ namespace VariableFrequencyDrive.Tests
         /// </summary>
         private static void Online(Action action)
         {
-            var port = Environment.GetEnvironmentVariable("VFD_PORT") ?? "/dev/ttyUSB9";
-            SerialComm.Init(new SerialPort(port, 19200, Parity.None, 8, StopBits.One), 500, 3);
+            ConnectionTests.Connect();
             try { action(); }
             finally { SerialComm.Close(); }
         }
