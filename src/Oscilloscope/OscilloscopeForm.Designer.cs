@@ -99,6 +99,7 @@ namespace VariableFrequencyDrive.Oscilloscope
             cmbChannel1.Name = "cmbChannel1";
             cmbChannel1.Size = new System.Drawing.Size(130, 20);
             cmbChannel1.TabIndex = 0;
+            cmbChannel1.DropDown += cmbChannel_DropDown;
             // 
             // lblChannel2
             // 
@@ -114,6 +115,7 @@ namespace VariableFrequencyDrive.Oscilloscope
             cmbChannel2.Name = "cmbChannel2";
             cmbChannel2.Size = new System.Drawing.Size(130, 20);
             cmbChannel2.TabIndex = 1;
+            cmbChannel2.DropDown += cmbChannel_DropDown;
             // 
             // lblChannel3
             // 
@@ -129,6 +131,7 @@ namespace VariableFrequencyDrive.Oscilloscope
             cmbChannel3.Name = "cmbChannel3";
             cmbChannel3.Size = new System.Drawing.Size(130, 20);
             cmbChannel3.TabIndex = 2;
+            cmbChannel3.DropDown += cmbChannel_DropDown;
             // 
             // lblChannel4
             // 
@@ -144,6 +147,7 @@ namespace VariableFrequencyDrive.Oscilloscope
             cmbChannel4.Name = "cmbChannel4";
             cmbChannel4.Size = new System.Drawing.Size(130, 20);
             cmbChannel4.TabIndex = 3;
+            cmbChannel4.DropDown += cmbChannel_DropDown;
             // 
             // lblPeriod
             // 

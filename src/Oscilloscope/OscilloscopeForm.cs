@@ -28,14 +28,8 @@ namespace VariableFrequencyDrive.Oscilloscope
             InitializeComponent();
             OscInfo = oscInfo;
             _channelBoxes = new[] { cmbChannel1, cmbChannel2, cmbChannel3, cmbChannel4 };
-            var u0 = Project.Driver.ParameterList.GetGroupParams(MonitorGroup.U0.ToString());
-            foreach (var box in _channelBoxes)
-            {
-                box.Items.Add("无");
-                u0.ForEach(p => box.Items.Add(p.SerialNum + " " + p.Name));
-                box.SelectedIndex = 0;
-            }
-            oscInfo.CurveInfos.ForEach(c => _channelBoxes[c.Channel].SelectedIndex = Math.Max(0, _channelBoxes[c.Channel].FindString(c.SerialNum + " ")));
+            for (int i = 0; i < _channelBoxes.Length; i++)
+                FillChannel(_channelBoxes[i], oscInfo.CurveInfos.Find(c => c.Channel == i)?.SerialNum);
             nudPeriod.Value = oscInfo.SamplingPeriod;
             var trigger = oscInfo.Trigger;
             chkTrigger.Checked = trigger.Enabled;
@@ -46,6 +40,26 @@ namespace VariableFrequencyDrive.Oscilloscope
             zedGraph.GraphPane.XAxis.Title.Text = "时间(ms)";
             zedGraph.GraphPane.YAxis.Title.Text = "数值";
             AddPoints();
+        }
+
+        /// <summary>
+        /// 通道下拉框列出“无”和当前参数表的U0参数，并选中给定参数
+        /// </summary>
+        private static void FillChannel(ComboBox box, string serialNum)
+        {
+            box.Items.Clear();
+            box.Items.Add("无");
+            Project.Driver.ParameterList.GetGroupParams(MonitorGroup.U0.ToString()).ForEach(p => box.Items.Add(p.SerialNum + " " + p.Name));
+            box.SelectedIndex = Math.Max(0, box.FindString(serialNum + " "));
+        }
+
+        /// <summary>
+        /// 连接驱动器或打开工程后参数表会变，展开时重新列出
+        /// </summary>
+        private void cmbChannel_DropDown(object sender, EventArgs e)
+        {
+            var box = (ComboBox)sender;
+            FillChannel(box, box.Text.Split(' ')[0]);
         }
 
         /// <summary>
