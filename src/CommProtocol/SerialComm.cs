@@ -63,7 +63,6 @@ namespace VariableFrequencyDrive.CommProtocol
             try
             {
                 int bytesToRead = _serialPort.BytesToRead;
-                if (bytesToRead == 0) return; // Mono's Read of 0 bytes blocks until a byte arrives
                 byte[] buf = new byte[bytesToRead];
                 _serialPort.Read(buf, 0, bytesToRead);
                 foreach (byte b in buf)
