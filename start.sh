@@ -6,6 +6,9 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build src -nologo -v q
 dotnet build stubs/SoftUpdate -nologo -v q -o src/bin/Debug/net48
+# ZedGraph alone: gdi32 to the drag-zoom stand-in (built by stubs/drive.sh)
+printf '<configuration><dllmap dll="gdi32.dll" target="%s"/></configuration>\n' \
+  "$PWD/stubs/bin/libgdi32shim.so" >src/bin/Debug/net48/ZedGraph.dll.config
 if [ -z "${DISPLAY:-}" ]; then
   Xvfb :98 -screen 0 1280x800x24 >/dev/null 2>&1 &
   xvfb=$!

@@ -4,6 +4,10 @@
 set -eu
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# ZedGraph alone: gdi32 to the drag-zoom stand-in (built by stubs/drive.sh)
+mkdir -p tests/bin/Debug/net48
+printf '<configuration><dllmap dll="gdi32.dll" target="%s"/></configuration>\n' \
+  "$PWD/stubs/bin/libgdi32shim.so" >tests/bin/Debug/net48/ZedGraph.dll.config
 if [ -z "${DISPLAY:-}" ]; then
   Xvfb :97 -screen 0 1280x800x24 >/dev/null 2>&1 &
   xvfb=$!

@@ -61,6 +61,9 @@ build() {
     if stale "$shim" "$here/ptyshim.c"; then
         gcc -shared -fPIC -O2 -Wall -o "$shim" "$here/ptyshim.c" -ldl
     fi
+    if stale "$bin/libgdi32shim.so" "$here/gdi32shim.c"; then
+        gcc -shared -fPIC -O2 -Wall -o "$bin/libgdi32shim.so" "$here/gdi32shim.c"
+    fi
 }
 
 start() {
