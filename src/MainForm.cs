@@ -116,7 +116,7 @@ namespace VariableFrequencyDrive
             var com = new EngineeringData
             {
                 ModelInfo = Project.Driver.ModelInfo,
-                DriverVals = Project.Driver.DriverValueList,
+                DriverVals = Project.Driver.InterfaceValueList,
                 Oscilloscope = Project.Driver.OscInfo,
             };
             FileSaveOpen.Save(com, "VFDPRO|*.vfdprp", "VFDPROE|*.vfdproe");
@@ -213,6 +213,7 @@ namespace VariableFrequencyDrive
                 return;
             }
             InitControlsAndFlags();
+            _conTimes++;
             // It is disposed rather than reused before being shown again.
             if (ParamConfigForm.Instance.Created)
                 ParamConfigForm.Instance.Dispose();

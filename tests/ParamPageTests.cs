@@ -1,9 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using VariableFrequencyDrive.CommProtocol;
 using VariableFrequencyDrive.Definition;
-using VariableFrequencyDrive.Definition.File;
 using VariableFrequencyDrive.ParameterConfiguration;
 using VariableFrequencyDrive.Utility;
 using Xunit;
@@ -93,18 +94,52 @@ namespace VariableFrequencyDrive.Tests
             Assert.False(p.IsModify("P0-02"));
         }
 
+        /// <summary>
+        /// 执行程序的保存；定时器在保存对话框中选格式、填路径，在密码框中填密码
+        /// </summary>
+        private static void SaveAs(string path, string password, Action save)
+        {
+            File.Delete(path);
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        var controls = form.Controls.Cast<Control>().ToList();
+                        if (form is EncrypForm)
+                        {
+                            controls.OfType<TextBox>().Single().Text = password;
+                            form.AcceptButton.PerformClick();
+                            continue;
+                        }
+                        var boxes = controls.OfType<ComboBox>().ToList(); // Mono的对话框：格式，文件名
+                        boxes[0].SelectedIndex = password == "" ? 0 : 1;
+                        boxes[1].Text = path;
+                        controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                    }
+                };
+                timer.Start();
+                save();
+            }
+        }
+
         [Fact]
         public void SavedFilesOpenWithTheirModelAndValues()
         {
-            var p = NewProject();
-            p.Update(new DriverVal("P0-01", 4000, false), true);
             var openPro = typeof(MainForm).GetMethod("OpenFilePro", BindingFlags.NonPublic | BindingFlags.Instance);
+            var savePro = typeof(MainForm).GetMethod("tsmiSave_Click", BindingFlags.NonPublic | BindingFlags.Instance);
             foreach (var (name, password) in new[] { ("t.vfdp", ""), ("t.vfdpe", "pw"), ("t.vfdprp", ""), ("t.vfdproe", "pw") })
             {
+                var p = NewProject();
+                p.EditDriverParamValue("P0-01", "4000", out _);
                 var path = Path.Combine(Path.GetTempPath(), name);
                 var isPro = name.Contains("pro");
-                FileSaveOpen.SaveToFile(isPro ? new EngineeringData { ModelInfo = p.ModelInfo, DriverVals = p.DriverValueList, Oscilloscope = p.OscInfo }
-                    : (object)new SaveDriverParams { ModelInfo = p.ModelInfo, DriverVals = p.DriverValueList }, path, password);
+                SaveAs(path, password, () =>
+                {
+                    if (isPro) savePro.Invoke(MainForm.Instance, new object[] { null, EventArgs.Empty });
+                    else p.SaveParams();
+                });
                 NewProject("VH6-20P7");
                 if (isPro) openPro.Invoke(MainForm.Instance, new object[] { path, password });
                 else MainForm.Instance.OpenFileP(path, password);

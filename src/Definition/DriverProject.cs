@@ -507,7 +507,7 @@ namespace VariableFrequencyDrive.Definition
             var param = new SaveDriverParams
             {
                 ModelInfo = Project.Driver.ModelInfo,
-                DriverVals = Project.Driver.DriverValueList
+                DriverVals = Project.Driver.InterfaceValueList
             };
             FileSaveOpen.Save(param, "VFDP|*.vfdp", "VFDPE|*.vfdpe");
         }
