@@ -131,7 +131,7 @@ namespace VariableFrequencyDrive
             var filepath = openFileDialog1.FileName;
             var types = Path.GetExtension(filepath);
             Project.IsOpenFile = true;
-            var encrypForm = new EncrypForm();
+            using var encrypForm = new EncrypForm();
             // The password dialog appears only for encrypted extensions, and cancelling it aborts
             // the open.
             if (types == ".vfdpe" || types == ".vfdproe")
@@ -316,7 +316,7 @@ namespace VariableFrequencyDrive
             }
             catch
             {
-                tspgbProgress.Value = 100;
+                tspgbProgress.Value = tspgbProgress.Maximum;
                 tspgbProgress.Visible = false;
                 throw;
             }
@@ -448,9 +448,9 @@ namespace VariableFrequencyDrive
                     OscilloscopeManager.Instance.ShowForm(dockPanel1, pro.OscInfo);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Exceptions here are not shown to the user; only the driver reset applies.
+                Util.ShowErrMsg(ex.Message);
                 if (_openTimes == 1 && _conTimes < 1)
                 {
                     Project.Driver = new DriverProject();

@@ -31,6 +31,18 @@ namespace VariableFrequencyDrive.Tests
             Assert.Contains(Project.XmlParamList.Paras, p => p.SerialNum == "U0-00");
             Assert.True(Project.Product.FindModel(4, 1, 5, out var model));
             Assert.Equal("VH5-40P7", model.ModelName);
+            byte[] readme = File.ReadAllBytes(Util.Readme);
+            try
+            {
+                File.WriteAllText(Util.Readme, File.ReadAllText(Util.Readme).Replace("\r\n", "\n")); // 无CRLF空行：版本留空
+                AppConfig.Version = null;
+                Program.Init();
+                Assert.Null(AppConfig.Version);
+            }
+            finally
+            {
+                File.WriteAllBytes(Util.Readme, readme);
+            }
         }
 
         [Fact]

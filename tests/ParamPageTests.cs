@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using VariableFrequencyDrive.CommProtocol;
+using VariableFrequencyDrive.Communication;
 using VariableFrequencyDrive.Definition;
 using VariableFrequencyDrive.ParameterConfiguration;
 using VariableFrequencyDrive.Utility;
@@ -95,33 +96,41 @@ namespace VariableFrequencyDrive.Tests
         }
 
         /// <summary>
+        /// 执行action；定时器把每个打开的模态窗口交给answer
+        /// </summary>
+        private static void Answering(Action<Form> answer, Action action)
+        {
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) answer(form);
+                };
+                timer.Start();
+                action();
+            }
+        }
+
+        /// <summary>
         /// 执行程序的保存；定时器在保存对话框中选格式、填路径，在密码框中填密码
         /// </summary>
         private static void SaveAs(string path, string password, Action save)
         {
             File.Delete(path);
-            using (var timer = new Timer { Interval = 100 })
+            Answering(form =>
             {
-                timer.Tick += (sender, e) =>
+                var controls = form.Controls.Cast<Control>().ToList();
+                if (form is EncrypForm)
                 {
-                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                    {
-                        var controls = form.Controls.Cast<Control>().ToList();
-                        if (form is EncrypForm)
-                        {
-                            controls.OfType<TextBox>().Single().Text = password;
-                            form.AcceptButton.PerformClick();
-                            continue;
-                        }
-                        var boxes = controls.OfType<ComboBox>().ToList(); // Mono的对话框：格式，文件名
-                        boxes[0].SelectedIndex = password == "" ? 0 : 1;
-                        boxes[1].Text = path;
-                        controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
-                    }
-                };
-                timer.Start();
-                save();
-            }
+                    controls.OfType<TextBox>().Single().Text = password;
+                    form.AcceptButton.PerformClick();
+                    return;
+                }
+                var boxes = controls.OfType<ComboBox>().ToList(); // Mono的对话框：格式，文件名
+                boxes[0].SelectedIndex = password == "" ? 0 : 1;
+                boxes[1].Text = path;
+                controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+            }, save);
         }
 
         [Fact]
@@ -146,6 +155,39 @@ namespace VariableFrequencyDrive.Tests
                 Assert.Equal("VH5-40P7", Project.Driver.ModelInfo.DriverType);
                 Assert.Equal(4000, Value("P0-01"));
             }
+        }
+
+        [Fact]
+        public void AFailedOpenIsShownAndKeepsTheConnectedDrive()
+        {
+            var main = MainForm.Instance;
+            foreach (var counter in new[] { "_openTimes", "_conTimes" })
+                typeof(MainForm).GetField(counter, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(main, 0);
+            var path = Path.Combine(Path.GetTempPath(), "noosc.vfdprp"); // 无示波器数据：页面显示后出错
+            File.WriteAllText(path, "<EngineeringData><ModelInfo><DriverType>VH5-40P7</DriverType><SoftVer>3720</SoftVer></ModelInfo></EngineeringData>");
+            NewProject("VH6-20P7");
+            string caption = null;
+            Answering(form =>
+            {
+                if (form is CommConfigForm)
+                {
+                    form.Controls["cmbPort"].Text = ConnectionTests.Port;
+                    ((Button)form.Controls["btnOK"]).PerformClick();
+                }
+                else
+                {
+                    caption = form.Text;
+                    form.Close();
+                }
+            }, () =>
+            {
+                typeof(MainForm).GetMethod("tsbtnComms_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
+                typeof(MainForm).GetMethod("OpenFilePro", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { path, "" });
+            });
+            NotifyManager.MainForm.OnCloseTimer(null, EventArgs.Empty);
+            SerialComm.Close();
+            Assert.Equal(Lang.Tr("错误"), caption);
+            Assert.Equal("VH5-40P7", Project.Driver.ModelInfo.DriverType);
         }
 
         [Fact]

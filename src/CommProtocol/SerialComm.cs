@@ -55,19 +55,23 @@ namespace VariableFrequencyDrive.CommProtocol
 
         /// <summary>
         /// Runs on the port's event thread. It moves every byte already received into _bufQueue,
-        /// where ReceiveData and ReceiveAllData read it. Read errors are dropped, so the reader
-        /// waiting on the queue ends with TimeOut instead.
+        /// where ReceiveData and ReceiveAllData read it under Locker, so it reads and enqueues under
+        /// Locker too. Read errors are dropped, so the reader waiting on the queue ends with TimeOut
+        /// instead.
         /// </summary>
         static void _sp_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             try
             {
-                int bytesToRead = _serialPort.BytesToRead;
-                byte[] buf = new byte[bytesToRead];
-                _serialPort.Read(buf, 0, bytesToRead);
-                foreach (byte b in buf)
+                lock (Locker)
                 {
-                    _bufQueue.Enqueue(b);
+                    int bytesToRead = _serialPort.BytesToRead;
+                    byte[] buf = new byte[bytesToRead];
+                    _serialPort.Read(buf, 0, bytesToRead);
+                    foreach (byte b in buf)
+                    {
+                        _bufQueue.Enqueue(b);
+                    }
                 }
             }
             catch (Exception) { }
@@ -389,8 +393,7 @@ namespace VariableFrequencyDrive.CommProtocol
         static bool IsTimeOut(DateTime begin, int timeout)
         {
             TimeSpan ts = DateTime.Now - begin;
-            // Only the Seconds and Milliseconds parts are used.
-            int ms = ts.Seconds * 1000 + ts.Milliseconds;
+            double ms = ts.TotalMilliseconds;
             // The limit is timeout × 4/3, e.g. 180 gives 240 ms.
             return ms > (timeout * 4 / (double)3);
         }

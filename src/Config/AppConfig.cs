@@ -6,7 +6,7 @@ namespace VariableFrequencyDrive.Config
 {
     /// <summary>
     /// Holds the version string and release notes parsed from the readme; both stay null if the
-    /// file is missing.
+    /// file is missing or has fewer than two blocks.
     /// </summary>
     class AppConfig
     {
@@ -21,9 +21,13 @@ namespace VariableFrequencyDrive.Config
             }
 
             string s = File.ReadAllText(Util.Readme);
-            // The readme must have at least two blocks separated by a blank line, or infos[1]
-            // throws; the version is the second block, then the first.
+            // The readme needs at least two blocks separated by a blank line (CRLF); the version is
+            // the second block, then the first.
             string[] infos = s.Split(new string[] { "\r\n\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+            if (infos.Length < 2)
+            {
+                return;
+            }
             Version = string.Format("{0} {1}", infos[1], infos[0]);
             UpdateInfo = "";
             for (int i = 0; i < infos.Length; i++)

@@ -67,7 +67,8 @@ namespace VariableFrequencyDrive.Definition
             var parm = new DriverVal
             {
                 SerialNum = serialNum,
-                Value = realVal
+                Value = realVal,
+                IsUser = InterfaceValueList.Exists(v => v.SerialNum == serialNum && v.IsUser)
             };
             // Write-only parameters never enter InterfaceValueList or ModifyValuesList; they are
             // tracked only in WriteOnlyValuesList.
@@ -82,7 +83,7 @@ namespace VariableFrequencyDrive.Definition
                 UpdateModifiedParas(parm);
                 UpdateCurrentParas(parm);
                 // After UpdateCurrentParas this finds no unequal entry for the value, so in
-                // practice it only copies IsUser, which is false on the new DriverVal.
+                // practice it only copies IsUser, which the new DriverVal takes from the interface.
                 ParamsListUpdate(InterfaceValueList, parm);
             }
 
