@@ -42,6 +42,12 @@ namespace VariableFrequencyDrive.Tests
 
         private static int Value(string serialNum) => Project.Driver.InterfaceValueList.Find(v => v.SerialNum == serialNum).Value;
 
+        /// <summary>
+        /// 调用主窗口的私有方法
+        /// </summary>
+        private static void CallMain(string method, params object[] args) =>
+            typeof(MainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(MainForm.Instance, args);
+
         [Fact]
         public void NewProjectHoldsTheTableOfItsModelAndVersion()
         {
@@ -136,8 +142,6 @@ namespace VariableFrequencyDrive.Tests
         [Fact]
         public void SavedFilesOpenWithTheirModelAndValues()
         {
-            var openPro = typeof(MainForm).GetMethod("OpenFilePro", BindingFlags.NonPublic | BindingFlags.Instance);
-            var savePro = typeof(MainForm).GetMethod("tsmiSave_Click", BindingFlags.NonPublic | BindingFlags.Instance);
             foreach (var (name, password) in new[] { ("t.vfdp", ""), ("t.vfdpe", "pw"), ("t.vfdprp", ""), ("t.vfdproe", "pw") })
             {
                 var p = NewProject();
@@ -146,11 +150,11 @@ namespace VariableFrequencyDrive.Tests
                 var isPro = name.Contains("pro");
                 SaveAs(path, password, () =>
                 {
-                    if (isPro) savePro.Invoke(MainForm.Instance, new object[] { null, EventArgs.Empty });
+                    if (isPro) CallMain("tsmiSave_Click", null, EventArgs.Empty);
                     else p.SaveParams();
                 });
                 NewProject("VH6-20P7");
-                if (isPro) openPro.Invoke(MainForm.Instance, new object[] { path, password });
+                if (isPro) CallMain("OpenFilePro", path, password);
                 else MainForm.Instance.OpenFileP(path, password);
                 Assert.Equal("VH5-40P7", Project.Driver.ModelInfo.DriverType);
                 Assert.Equal(4000, Value("P0-01"));
@@ -181,8 +185,8 @@ namespace VariableFrequencyDrive.Tests
                 }
             }, () =>
             {
-                typeof(MainForm).GetMethod("tsbtnComms_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty });
-                typeof(MainForm).GetMethod("OpenFilePro", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { path, "" });
+                CallMain("tsbtnComms_Click", null, EventArgs.Empty);
+                CallMain("OpenFilePro", path, "");
             });
             NotifyManager.MainForm.OnCloseTimer(null, EventArgs.Empty);
             SerialComm.Close();
