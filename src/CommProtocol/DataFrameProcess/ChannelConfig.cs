@@ -11,15 +11,15 @@ namespace VariableFrequencyDrive.CommProtocol.DataFrameProcess
         {
             MemoryStream ms = new MemoryStream(8);
             // The frame is 8 bytes: the start byte, the command, a 4-byte channel number, then a
-            // CRC over the first six bytes, high byte first.
+            // CRC over the first six bytes, low byte first.
             ms.WriteByte(0xa5);//请求报文起始
             ms.WriteByte(0x31);//std的命令字,通道设定
             ms.Write(DataAlgorithm.IntToByteArray(Convert.ToInt32(value)), 0, 4);//写入4个字节的通道号
 
-            byte crcHigh, crcLow;
-            DataAlgorithm.CalcCrc(ms.ToArray(), 6, out crcHigh, out crcLow);
-            ms.WriteByte(crcHigh);
-            ms.WriteByte(crcLow);
+            byte crcHi, crcLo;
+            DataAlgorithm.CalcCrc(ms.ToArray(), 6, out crcLo, out crcHi);
+            ms.WriteByte(crcLo);
+            ms.WriteByte(crcHi);
             byte[] data = ms.ToArray();
             ms.Close();
 

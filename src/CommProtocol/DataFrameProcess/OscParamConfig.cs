@@ -18,10 +18,10 @@ namespace VariableFrequencyDrive.CommProtocol.DataFrameProcess
             ms.Write(DataAlgorithm.UshortToByteArray(Convert.ToUInt16(value)), 0, 2);
             ms.Write(new byte[2], 0, 2);
 
-            byte crcHigh, crcLow;
-            DataAlgorithm.CalcCrc(ms.ToArray(), 6, out crcHigh, out crcLow);
-            ms.WriteByte(crcHigh);
-            ms.WriteByte(crcLow);
+            byte crcHi, crcLo;
+            DataAlgorithm.CalcCrc(ms.ToArray(), 6, out crcLo, out crcHi);
+            ms.WriteByte(crcLo);
+            ms.WriteByte(crcHi);
             byte[] data = ms.ToArray();
             ms.Close();
 

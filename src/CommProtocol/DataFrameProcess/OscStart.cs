@@ -10,16 +10,16 @@ namespace VariableFrequencyDrive.CommProtocol.DataFrameProcess
         public byte[] Request_Buffer(UInt16 address, object value)
         {
             // The frame is 8 bytes: the start byte, command 0x33, four zero bytes, then a CRC over
-            // the first six bytes, high byte first.
+            // the first six bytes, low byte first.
             MemoryStream ms = new MemoryStream(8);
             ms.WriteByte(0xa5);
             ms.WriteByte(0x33);
             ms.Write(new byte[4], 0, 4);
 
-            byte crcHigh, crcLow;
-            DataAlgorithm.CalcCrc(ms.ToArray(), 6, out crcHigh, out crcLow);
-            ms.WriteByte(crcHigh);
-            ms.WriteByte(crcLow);
+            byte crcHi, crcLo;
+            DataAlgorithm.CalcCrc(ms.ToArray(), 6, out crcLo, out crcHi);
+            ms.WriteByte(crcLo);
+            ms.WriteByte(crcHi);
             byte[] data = ms.ToArray();
             ms.Close();
 
