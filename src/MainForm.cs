@@ -41,9 +41,9 @@ namespace VariableFrequencyDrive
         public MainForm()
         {
             InitializeComponent();
-            NotifyManager.OpenFilEvent.MouseClick += OpenParamFile;
+            NotifyManager.OpenFileEvent.MouseClick += OpenParamFile;
             NotifyManager.MainForm.ReadParams += ReadParams;
-            NotifyManager.MainForm.BlankeLabel += MainForm_ResetSoftName;
+            NotifyManager.MainForm.BlankLabel += MainForm_ResetSoftName;
             NotifyManager.MainForm.CloseTimer += MainForm_CloseTimer;
             NotifyManager.MainForm.OpenTimer += MainForm_OpenTimer;
         }

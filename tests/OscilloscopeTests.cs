@@ -89,7 +89,7 @@ namespace VariableFrequencyDrive.Tests
                 frame[67] = (byte)(frame.Take(67).Aggregate(0, (x, b) => x ^ b) ^ (fill == 9 ? 1 : 0));
                 frame.ToList().ForEach(queue.Enqueue);
             }
-            Assert.Equal(ErrorCode.Success, SerialComm.ReadSampleDate(out ushort[] words));
+            Assert.Equal(ErrorCode.Success, SerialComm.ReadSampleData(out ushort[] words));
             Assert.Equal(Enumerable.Repeat((ushort)0x0101, 32), words);
         }
 

@@ -199,7 +199,7 @@ namespace VariableFrequencyDrive.CommProtocol
         /// </summary>
         /// <param name="value"></param>
         /// <returns></returns>
-        public static ErrorCode ReadSampleDate(out ushort[] value)
+        public static ErrorCode ReadSampleData(out ushort[] value)
         {
             value = new ushort[0];
             ReceiveSampledData dataFrame = new ReceiveSampledData();
@@ -264,7 +264,7 @@ namespace VariableFrequencyDrive.CommProtocol
             // Example: 8 bytes with _readTimeOut 100 gives 180, so it gives up after about 240 ms.
             int tempTimeout = count * 10 + _readTimeOut;
             DateTime begin = DateTime.Now;
-            int ziseof = 0;
+            int received = 0;
 
             try
             {
@@ -274,19 +274,19 @@ namespace VariableFrequencyDrive.CommProtocol
                     // into the queue here (its Read of 0 bytes would block).
                     if (_serialPort.BytesToRead > 0) _sp_DataReceived(null, null);
                     // Takes only what is still missing, so bytes past count stay queued.
-                    if (_bufQueue.Count > 0 && ziseof < count)
+                    if (_bufQueue.Count > 0 && received < count)
                     {
                         lock (Locker)
                         {
-                            int remaining = count - ziseof;
+                            int remaining = count - received;
                             int len = _bufQueue.Count > remaining ? remaining : _bufQueue.Count;
                             byte[] tempbuf = Dequeue(len);
-                            Array.Copy(tempbuf, 0, res, ziseof, len);
-                            ziseof += len;
+                            Array.Copy(tempbuf, 0, res, received, len);
+                            received += len;
                         }
                     }
 
-                    if (ziseof >= count)
+                    if (received >= count)
                         return ErrorCode.Success;
                     if (IsTimeOut(begin, tempTimeout))
                         return ErrorCode.TimeOut;

@@ -62,7 +62,7 @@ namespace VariableFrequencyDrive.Oscilloscope
         /// </summary>
         public ErrorCode ReadSamples()
         {
-            ErrorCode err = SerialComm.ReadSampleDate(out ushort[] words);
+            ErrorCode err = SerialComm.ReadSampleData(out ushort[] words);
             _info.AddSamples(words);
             return err;
         }

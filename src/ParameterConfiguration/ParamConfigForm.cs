@@ -218,7 +218,7 @@ namespace VariableFrequencyDrive.ParameterConfiguration
                 Util.ShowInfoMsg(Lang.Tr(errorCode) + "\r\n" + errMsg);
                 FillGroups();
             }
-            NotifyManager.MainForm.OnBlankeLabel(sender, e);
+            NotifyManager.MainForm.OnBlankLabel(sender, e);
         }
 
         private void tsbtnWrite_Click(object sender, EventArgs e)
@@ -240,7 +240,7 @@ namespace VariableFrequencyDrive.ParameterConfiguration
 
         private void tsbtnOpen_Click(object sender, EventArgs e)
         {
-            NotifyManager.OpenFilEvent.Notify(sender, e);
+            NotifyManager.OpenFileEvent.Notify(sender, e);
         }
 
         private void tsbtnSave_Click(object sender, EventArgs e)

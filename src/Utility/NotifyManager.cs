@@ -11,7 +11,7 @@ namespace VariableFrequencyDrive.Utility
         /// <summary>
         /// 参数页打开参数文件
         /// </summary>
-        public static class OpenFilEvent
+        public static class OpenFileEvent
         {
             public static event EventHandler MouseClick;
 
@@ -29,7 +29,7 @@ namespace VariableFrequencyDrive.Utility
             public delegate ErrorCode ReadParamsHandler(out string errMsg);
 
             public static event ReadParamsHandler ReadParams;
-            public static event EventHandler BlankeLabel;
+            public static event EventHandler BlankLabel;
             public static event EventHandler CloseTimer;
             public static event EventHandler OpenTimer;
 
@@ -42,9 +42,9 @@ namespace VariableFrequencyDrive.Utility
                 return ReadParams == null ? ErrorCode.UnKnowFunc : ReadParams(out errMsg);
             }
 
-            public static void OnBlankeLabel(object sender, EventArgs e)
+            public static void OnBlankLabel(object sender, EventArgs e)
             {
-                BlankeLabel?.Invoke(sender, e);
+                BlankLabel?.Invoke(sender, e);
             }
 
             public static void OnCloseTimer(object sender, EventArgs e)

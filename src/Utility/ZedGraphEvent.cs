@@ -15,7 +15,7 @@ namespace VariableFrequencyDrive.Utility
         /// </summary>
         public static void ZedGraphResetScale(ZedGraphControl zed)
         {
-            AdjustYxisScaleRange(zed.GraphPane, true);
+            AdjustYAxisScaleRange(zed.GraphPane, true);
             zed.AxisChange();
             zed.Invalidate();
         }
@@ -24,7 +24,7 @@ namespace VariableFrequencyDrive.Utility
         /// Empty curve list leaves all axes untouched. Axes with no curves bound to them keep their
         /// current scale.
         /// </summary>
-        static void AdjustYxisScaleRange(GraphPane myPane, bool isChangedMag)
+        static void AdjustYAxisScaleRange(GraphPane myPane, bool isChangedMag)
         {
             if (myPane.CurveList.Count == 0)
             {
@@ -47,7 +47,7 @@ namespace VariableFrequencyDrive.Utility
                     continue;
                 }
                 //获取指定Y 轴的最大最小值  
-                GetYxisRange(curves, out tMax, out tMin, out mag);
+                GetYAxisRange(curves, out tMax, out tMin, out mag);
                 if (isChangedMag)
                 {
                     // A mag of -1 means CalSuitableRange found no magnitude of 5 or more, so the
@@ -67,7 +67,7 @@ namespace VariableFrequencyDrive.Utility
                 {
                     continue;
                 }
-                GetYxisRange(curves, out tMax, out tMin, out mag);
+                GetYAxisRange(curves, out tMax, out tMin, out mag);
                 if (isChangedMag)
                 {
                     myPane.Y2AxisList[j].Scale.Mag = mag == -1 ? 0 : mag;
@@ -84,7 +84,7 @@ namespace VariableFrequencyDrive.Utility
         /// <param name="mag">输出推荐的数量级</param>  
         /// <param name="tMax">输出推荐的最大值</param>  
         /// <param name="tMin">输出推荐的最小值</param>  
-        static void GetYxisRange(List<CurveItem> curves,  
+        static void GetYAxisRange(List<CurveItem> curves,  
                                 out double tMax, out double tMin, out int mag)
         {
             // Defaults 0..1 stand when every curve has no points, which then becomes -0.1..1
@@ -103,7 +103,7 @@ namespace VariableFrequencyDrive.Utility
                 double max;
                 double min;
                
-                GetCurveYxisRange(curves[i], out max, out min);
+                GetCurveYAxisRange(curves[i], out max, out min);
 
                 // The first curve with points seeds the range, so the 0..1 defaults never widen a
                 // range built from real data.
@@ -138,7 +138,7 @@ namespace VariableFrequencyDrive.Utility
         /// <summary>
         /// Caller must pass a curve with at least one point; Points[0] is read first.
         /// </summary>
-        static void GetCurveYxisRange(CurveItem c, out double max, out double min)
+        static void GetCurveYAxisRange(CurveItem c, out double max, out double min)
         {
             max = c.Points[0].Y;
             min = c.Points[0].Y;
