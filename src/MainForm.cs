@@ -143,11 +143,11 @@ namespace VariableFrequencyDrive
             {
                 case ".vfdpe":
                 case ".vfdp":
-                    OpenFileP(filepath, (encrypForm).Password);
+                    OpenFileP(filepath, encrypForm.Password);
                     break;
                 case ".vfdproe":
                 case ".vfdprp":
-                    OpenFilePro(filepath, (encrypForm).Password);
+                    OpenFilePro(filepath, encrypForm.Password);
                     break;
             }
             Cursor = Cursors.Arrow;

@@ -392,10 +392,8 @@ namespace VariableFrequencyDrive.CommProtocol
         /// <returns></returns>
         static bool IsTimeOut(DateTime begin, int timeout)
         {
-            TimeSpan ts = DateTime.Now - begin;
-            double ms = ts.TotalMilliseconds;
             // The limit is timeout × 4/3, e.g. 180 gives 240 ms.
-            return ms > (timeout * 4 / (double)3);
+            return (DateTime.Now - begin).TotalMilliseconds > timeout * 4 / 3.0;
         }
 
         /// <summary>
@@ -445,8 +443,7 @@ namespace VariableFrequencyDrive.CommProtocol
 
             // buf[1] is the request's function byte, so CheckData can recognise that function's
             // error reply.
-            err = CheckData(val, buf[1]);
-            return err;
+            return CheckData(val, buf[1]);
         }
 
         /// <summary>

@@ -125,7 +125,7 @@ namespace VariableFrequencyDrive.Definition
         /// <param name="realval">实际数值</param>
         /// <param name="errMsg">错误信息</param>
         /// <returns></returns>
-        private bool ValueParse(ParamInfo.DriveParam param, string val, out int realval, out string errMsg)
+        private bool ValueParse(DriveParam param, string val, out int realval, out string errMsg)
         {
             errMsg = null;
             realval = 0;

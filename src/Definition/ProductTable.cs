@@ -15,7 +15,7 @@ namespace VariableFrequencyDrive.Definition
             object obj = new ProductTable();
             // Deserializes into a fresh boxed ProductTable and copies only its list into this
             // struct.
-            FileSaveOpen.ReadFromXmlFile<object>(ref obj, Util.ModelInfo);
+            FileSaveOpen.ReadFromXmlFile(ref obj, Util.ModelInfo);
             ProductList = ((ProductTable)obj).ProductList;
         }
 

@@ -269,17 +269,14 @@ namespace VariableFrequencyDrive.Utility
         {                    
             // Returns 0 when the point lies outside every chart rectangle, which cannot be told
             // apart from a real X of 0.
-            double nDis = 0;
-            GraphPane pane = zedGraph.MasterPane.FindChartRect(new PointF(mousePt.X, mousePt.Y));
+            GraphPane pane = zedGraph.MasterPane.FindChartRect(mousePt);
             if (pane == null)
-                return nDis;
+                return 0;
 
             double x, y;
             // Only the X value, rounded to three decimals, is returned; Y is discarded.
             pane.ReverseTransform(mousePt, out x, out y);
-            x = Math.Round(x, 3);           
-            nDis = x;
-            return nDis;
+            return Math.Round(x, 3);
         }
 
         /// <summary>

@@ -30,8 +30,7 @@ namespace VariableFrequencyDrive.CommProtocol.DataFrameProcess
         {
             result = new ushort[] { };
             // Checked only against command 0x31, and no data is returned.
-            ErrorCode ec = SerialComm.CheckData(buf, 0x31);
-            return ec;
+            return SerialComm.CheckData(buf, 0x31);
         }
     }
 }

@@ -30,8 +30,7 @@ namespace VariableFrequencyDrive.CommProtocol.DataFrameProcess
         {
             // Unlike the other frames, this result holds one zero element.
             result = new ushort[] { 0 };
-            ErrorCode ec = SerialComm.CheckData(buf, 0x30);
-            return ec;
+            return SerialComm.CheckData(buf, 0x30);
         }
     }
 }

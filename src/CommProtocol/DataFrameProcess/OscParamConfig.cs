@@ -31,8 +31,7 @@ namespace VariableFrequencyDrive.CommProtocol.DataFrameProcess
         public ErrorCode Response_Buffer(byte[] buf, out ushort[] result)
         {
             result = new ushort[] { };
-            ErrorCode ec = SerialComm.CheckData(buf, 0x32);
-            return ec;
+            return SerialComm.CheckData(buf, 0x32);
         }
     }
 }

@@ -29,8 +29,7 @@ namespace VariableFrequencyDrive.CommProtocol.DataFrameProcess
         public ErrorCode Response_Buffer(byte[] buf, out ushort[] result)
         {
             result = new ushort[] { };
-            ErrorCode ec = SerialComm.CheckData(buf, 0x33);
-            return ec;
+            return SerialComm.CheckData(buf, 0x33);
         }
     }
 }

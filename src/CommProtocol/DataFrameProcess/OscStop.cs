@@ -29,8 +29,7 @@ namespace VariableFrequencyDrive.CommProtocol.DataFrameProcess
         public ErrorCode Response_Buffer(byte[] buf, out ushort[] result)
         {
             result = new ushort[] { };
-            ErrorCode ec = SerialComm.CheckData(buf, 0x34);
-            return ec;
+            return SerialComm.CheckData(buf, 0x34);
         }
     }
 }

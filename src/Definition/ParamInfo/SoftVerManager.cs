@@ -52,8 +52,7 @@ namespace VariableFrequencyDrive.Definition.ParamInfo
                 // Yields 3710 then 3720.
                 foreach (int ver in Enum.GetValues(typeof(SoftVersion)))
                 {
-                    string item = ver.ToString();
-                    ls.Add(item);
+                    ls.Add(ver.ToString());
                 }
                 return ls;
             }

@@ -16,9 +16,8 @@ namespace VariableFrequencyDrive.Definition.ParamInfo
             object xml = this;
             // The items are taken from the object returned through ref and replace the current
             // list.
-            FileSaveOpen.ReadFromXmlFile<object>(ref xml, Util.ParamsPath);
-            XmlParameterList obj = (XmlParameterList)xml;
-            Paras = obj.Paras;
+            FileSaveOpen.ReadFromXmlFile(ref xml, Util.ParamsPath);
+            Paras = ((XmlParameterList)xml).Paras;
         }
     }
 }
