@@ -573,7 +573,7 @@ namespace VariableFrequencyDrive.CommProtocol
                 }
                 else
                 {
-                    DriverVal val = new DriverVal { SerialNum = item.SerialNum, Value = item.WriteOnly ? item.DefaultVal : item.IsUnsigned ? tempVal : (short)tempVal };
+                    DriverVal val = new DriverVal { SerialNum = item.SerialNum, Value = item.WriteOnly ? item.DefaultVal : item.ToValue(tempVal) };
                     vals.Add(val);
                 }
 

@@ -136,6 +136,10 @@ namespace VariableFrequencyDrive.Definition.ParamInfo
         /// </summary>
         public bool IsMonitor => SerialNum.Substring(0, 1) == "U";
         /// <summary>
+        /// 驱动器中的16位字对应的参数值，有符号参数按16位有符号数
+        /// </summary>
+        public int ToValue(ushort word) => IsUnsigned ? word : (short)word;
+        /// <summary>
         /// 适用机型
         /// </summary>
         public List<string> ModelList = new List<string>();

@@ -62,9 +62,9 @@ namespace VariableFrequencyDrive.Definition.ParamInfo
         {
             var param = GetDriverParam(serialNum);
             if (param == null) return;
-            param.Max = param.IsUnsigned ? max : (short)max;
-            param.Min = param.IsUnsigned ? min : (short)min;
-            param.DefaultVal = param.IsUnsigned ? defaultVal : (short)defaultVal;
+            param.Max = param.ToValue(max);
+            param.Min = param.ToValue(min);
+            param.DefaultVal = param.ToValue(defaultVal);
         }
 
         public ushort GetModbusAddr(string serialNum)
